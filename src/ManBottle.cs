@@ -81,8 +81,9 @@ public class ManBottle : MonoBehaviour
         if (CapList.Count > 0)
         {
             // Once the front bottle is three spacings left (x ≤ -8.4), each step appends one
-            // bottle after the last and destroys the front, so the count stays at eight.
-            if (CapList[0].transform.position.x <= -CapDis * 3)
+            // bottle after the last and destroys the front, so the count stays at eight. The test
+            // is half a spacing early, since float steps leave the front a hair right of -8.4.
+            if (CapList[0].transform.position.x <= -CapDis * 2.5f)
             {
                 GameObject tc = CapList[CapList.Count - 1];
                 int returnt = Random.Range(0, 3);
@@ -130,10 +131,11 @@ public class ManBottle : MonoBehaviour
                 transform.position = new Vector3(OldPosx - CapDis, transform.position.y, transform.position.z);
                 Speed = 0.0f;
                 CurrentBottle = (CurrentBottle + 1) % 8;
-                // From then on the list shifts every step, so the current index stays fixed at 4.
-                if(CapList[0].transform.position.x <= -CapDis * 3)
+                // From then on the list shifts every step, so the bottle under the hand (x = 0) stays
+                // at index 3, three spacings after the front one.
+                if(CapList[0].transform.position.x <= -CapDis * 2.5f)
                 {
-                    CurrentBottle = 4;
+                    CurrentBottle = 3;
                 }
                 bt = (Bottle)CapList[CurrentBottle].GetComponent(typeof(Bottle));
                 CountTime = Time.fixedTime;

@@ -41,8 +41,9 @@ public class over : MonoBehaviour
 		Bbx = (BoxCollider)ButCap3.GetComponent (typeof(BoxCollider));
 		Bbx.enabled = false;
 		AdCount++;
-		// Even counts show the full-screen advert and never call SetTrue here, so the panel does
-		// not slide in on those rounds; odd counts show the banner and panel after 2s.
+		// Even counts show the full-screen advert and never call SetTrue here: the panel slides in
+		// when the plugin reports the advert closed (PlayMy.FullAdClose). Odd counts show the
+		// banner and panel after 2s.
 		if (AdCount % 2 == 0) {
 			StartGame.GloabAd.CallFullAd ();
 		} else {
