@@ -5,9 +5,7 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-Scenes.Register();
-Engine.Load("menu");
-Engine.Step(1f / 60); // Unity shows a first frame before the player can tap
+Scenes.Start();
 string line;
 while (!Engine.Quit && (line = Console.ReadLine()) != null)
 {

@@ -5,10 +5,13 @@ using UnityEngine;
 
 public static class Scenes
 {
-    public static void Register()
+    /// <summary>Starts the game as Unity does: the menu, then a first frame before the player can tap.</summary>
+    public static void Start()
     {
         Engine.AddScene("menu", Menu);
         Engine.AddScene("play", Play);
+        Engine.Load("menu");
+        Engine.Step(1f / 60);
     }
 
     /// <summary>An object at x, y from its parent, showing the named sprite.</summary>

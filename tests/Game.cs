@@ -18,9 +18,7 @@ static class Game
         Output = new StringWriter();
         Console.SetOut(Output);
         Engine.Reset();
-        Scenes.Register();
-        Engine.Load("menu");
-        Frames(1);
+        Scenes.Start();
     }
 
     public static void StartRound(string prefs = null)
