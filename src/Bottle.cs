@@ -12,7 +12,7 @@ public class Bottle : MonoBehaviour
         // Integer Random.Range excludes 3, so SpriteArray needs three sprites; the chosen look
         // never changes bottletype.
         int type = Random.Range(0, 3);
-        SpriteRenderer sr=(SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+        SpriteRenderer sr=GetComponent<SpriteRenderer>();
         sr.sprite = SpriteArray[type];
         SmokeObject.SetActive(false);
 	}

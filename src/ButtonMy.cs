@@ -39,7 +39,7 @@ public class ButtonMy : MonoBehaviour
     {
         if (butsound != null)
         {
-            GameObject tempSound = (GameObject)Object.Instantiate(butsound);
+            GameObject tempSound = Object.Instantiate(butsound);
             tempSound.GetComponent<AudioSource>().clip = butclip;
             tempSound.GetComponent<AudioSource>().Play();
             // Kept across scene loads so the click is still heard while Application.LoadLevel
@@ -57,7 +57,7 @@ public class ButtonMy : MonoBehaviour
         {
             if (!ControlHand.bGameOver)
             {
-                SpriteRenderer sr = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+                SpriteRenderer sr = GetComponent<SpriteRenderer>();
                 sr.sprite = DwonPic;
             }else
             {
@@ -68,7 +68,7 @@ public class ButtonMy : MonoBehaviour
                 }
                 else
                 {
-                    SpriteRenderer sr = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+                    SpriteRenderer sr = GetComponent<SpriteRenderer>();
                     sr.sprite = DwonPic;
                 }
             }
@@ -81,7 +81,7 @@ public class ButtonMy : MonoBehaviour
         {
             if (!ControlHand.bGameOver)
             {
-                SpriteRenderer sr = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+                SpriteRenderer sr = GetComponent<SpriteRenderer>();
                 sr.sprite = DwonPic;
             }else
             {
@@ -90,7 +90,7 @@ public class ButtonMy : MonoBehaviour
                 }
                 else
                 {
-                    SpriteRenderer sr = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+                    SpriteRenderer sr = GetComponent<SpriteRenderer>();
                     sr.sprite = DwonPic;
                 }
             }
@@ -104,7 +104,7 @@ public class ButtonMy : MonoBehaviour
     {
         if (UpPic)
         {
-            SpriteRenderer sr = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+            SpriteRenderer sr = GetComponent<SpriteRenderer>();
             sr.sprite = UpPic;
         }
         // cap1, cap2 and cap3 map to DownHand types 0, 1 and 2; the click sound plays even after
@@ -194,7 +194,7 @@ public class ButtonMy : MonoBehaviour
     {
         if (UpPic)
         {
-            SpriteRenderer sr = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+            SpriteRenderer sr = GetComponent<SpriteRenderer>();
             sr.sprite = UpPic;
         }
     }

@@ -103,7 +103,7 @@ public class ControlHand : MonoBehaviour
 					PlayGameSound(failac,3f);
                     Quaternion endangle = Quaternion.identity;
                     endangle.eulerAngles = new Vector3(270, 0, 0);
-                    GameObject tp = (GameObject)Instantiate(Particle, new Vector3(0, 2.05f, -9.5f), endangle);
+                    GameObject tp = Instantiate(Particle, new Vector3(0, 2.05f, -9.5f), endangle);
                     overscript.SetEnabel();
 
                 }
@@ -124,7 +124,7 @@ public class ControlHand : MonoBehaviour
 
 	public void PlayGameSound(AudioClip ac,float destroytime)
 	{
-		GameObject objtemp = (GameObject)Instantiate(SoundPre);
+		GameObject objtemp = Instantiate(SoundPre);
 		objtemp.GetComponent<AudioSource>().clip=ac;
 		objtemp.GetComponent<AudioSource>().Play();
 		DontDestroyOnLoad(objtemp);
@@ -143,7 +143,7 @@ public class ControlHand : MonoBehaviour
             // and that always ends the round.
             if (Mathf.Abs(transform.position.x) < 0.15f)
             {
-                GameObject tempcap = Instantiate(BottleCap[DownCapType], new Vector3(0.0f, 2.05f, WhiteCap.transform.position.z), Quaternion.identity) as GameObject;
+                GameObject tempcap = Instantiate(BottleCap[DownCapType], new Vector3(0.0f, 2.05f, WhiteCap.transform.position.z), Quaternion.identity);
                 tempcap.transform.parent = CollBottle.transform;
                 bMatch = true;
             }
@@ -151,14 +151,14 @@ public class ControlHand : MonoBehaviour
             {
                 Quaternion rotatejj = Quaternion.identity;
                 rotatejj.eulerAngles = new Vector3(0, 0, 15.0f);
-                GameObject tempcap = Instantiate(BottleCap[DownCapType], new Vector3(-0.1f, 2.05f, WhiteCap.transform.position.z), rotatejj) as GameObject;
+                GameObject tempcap = Instantiate(BottleCap[DownCapType], new Vector3(-0.1f, 2.05f, WhiteCap.transform.position.z), rotatejj);
                 tempcap.transform.parent = CollBottle.transform;
             }
             else
             {
                 Quaternion rotatej = Quaternion.identity;
                 rotatej.eulerAngles = new Vector3(0, 0, -15.0f);
-                GameObject tempcap = Instantiate(BottleCap[DownCapType], new Vector3(0.1f, 2.05f, WhiteCap.transform.position.z), rotatej) as GameObject;
+                GameObject tempcap = Instantiate(BottleCap[DownCapType], new Vector3(0.1f, 2.05f, WhiteCap.transform.position.z), rotatej);
                 tempcap.transform.parent = CollBottle.transform;
             }
 
@@ -177,14 +177,14 @@ public class ControlHand : MonoBehaviour
             }
             if (bright)
             {
-                GameObject tempc = Instantiate(RightTip, new Vector3(-0.1f, 3.5f, WhiteCap.transform.position.z), Quaternion.identity) as GameObject;
+                GameObject tempc = Instantiate(RightTip, new Vector3(-0.1f, 3.5f, WhiteCap.transform.position.z), Quaternion.identity);
                 tempc.transform.parent = CollBottle.transform;
                 CorrectNum++;
                 TipScript.DealCorrect(CorrectNum);
             }
             else
             {
-                GameObject tempc = Instantiate(ErrorTip, new Vector3(-0.1f, 3.5f, WhiteCap.transform.position.z), Quaternion.identity) as GameObject;
+                GameObject tempc = Instantiate(ErrorTip, new Vector3(-0.1f, 3.5f, WhiteCap.transform.position.z), Quaternion.identity);
                 tempc.transform.parent = CollBottle.transform;
                 CorrectNum = 0;
                 TipScript.DealCorrect(CorrectNum);
@@ -234,7 +234,7 @@ public class ControlHand : MonoBehaviour
         {
             if (ManBottle.GloabalMb.bt.bottletype >= 2)//corret
             {
-                GameObject tempc = Instantiate(RightTip, new Vector3(-0.1f, 3.5f, WhiteCap.transform.position.z), Quaternion.identity) as GameObject;
+                GameObject tempc = Instantiate(RightTip, new Vector3(-0.1f, 3.5f, WhiteCap.transform.position.z), Quaternion.identity);
                 tempc.transform.parent = ManBottle.GloabalMb.bt.gameObject.transform;
                 TimeCon.TimeCh.AddTime(0.3f);
                 TimeCon.TimeCh.AddScore(1);
@@ -246,7 +246,7 @@ public class ControlHand : MonoBehaviour
             }
             else//wrong
             {
-                GameObject tempc = Instantiate(ErrorTip, new Vector3(-0.1f, 3.5f, WhiteCap.transform.position.z), Quaternion.identity) as GameObject;
+                GameObject tempc = Instantiate(ErrorTip, new Vector3(-0.1f, 3.5f, WhiteCap.transform.position.z), Quaternion.identity);
                 tempc.transform.parent = ManBottle.GloabalMb.bt.gameObject.transform;
                 CorrectNum = 0;
                 TipScript.DealCorrect(CorrectNum);

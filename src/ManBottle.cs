@@ -46,7 +46,7 @@ public class ManBottle : MonoBehaviour
             CapList.Add(tp);
         }
         CurrentBottle = 0;
-        bt = (Bottle)CapList[CurrentBottle].GetComponent(typeof(Bottle));
+        bt = CapList[CurrentBottle].GetComponent<Bottle>();
         ch.StartMove();
     }
 
@@ -137,7 +137,7 @@ public class ManBottle : MonoBehaviour
                 {
                     CurrentBottle = 3;
                 }
-                bt = (Bottle)CapList[CurrentBottle].GetComponent(typeof(Bottle));
+                bt = CapList[CurrentBottle].GetComponent<Bottle>();
                 CountTime = Time.fixedTime;
                 ControlHand.GloabalCh.StartMove();
             }

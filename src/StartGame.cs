@@ -26,9 +26,9 @@ public class StartGame : MonoBehaviour
 		GameObject GloaAd = GameObject.Find ("GoogleAd");
 
 		if (GloaAd == null) {
-			GloaAd = (GameObject)Object.Instantiate (GoogleAd);
+			GloaAd = Object.Instantiate (GoogleAd);
 			GloaAd.transform.name = "GoogleAd";
-			GloabAd = (PlayMy)GloaAd.GetComponent (typeof(PlayMy));
+			GloabAd = GloaAd.GetComponent<PlayMy> ();
 			GloabAd.PlayAd (2);
 		} else {
 			// An existing object means an earlier load already filled GloabAd, so it is reused

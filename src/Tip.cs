@@ -42,7 +42,7 @@ public class Tip : MonoBehaviour
 	void PlayGameSound (AudioClip ac, float destroytime)
 	{
 		GameObject ClipObj = null;
-		ClipObj = (GameObject)Object.Instantiate (SoundPre);
+		ClipObj = Object.Instantiate (SoundPre);
 		ClipObj.GetComponent<AudioSource> ().clip = ac;
 		ClipObj.GetComponent<AudioSource> ().Play ();
 		Object.DontDestroyOnLoad (ClipObj);
@@ -61,7 +61,7 @@ public class Tip : MonoBehaviour
 		if (Score < 10 && Score > 0) {
 
 			NumObj.SetActive (true);
-			SpriteRenderer nRender = (SpriteRenderer)NumObj.GetComponent (typeof(SpriteRenderer));
+			SpriteRenderer nRender = NumObj.GetComponent<SpriteRenderer> ();
 		
 			nRender.sprite = ComboNumArray [Score];
 			
@@ -90,10 +90,10 @@ public class Tip : MonoBehaviour
 			// Example: 47 gives tens 4 on NumObj and ones 7 on NumObj1.
 			int Rndmark = Score % 10;
 			
-			SpriteRenderer nRender = (SpriteRenderer)NumObj.GetComponent (typeof(SpriteRenderer));
+			SpriteRenderer nRender = NumObj.GetComponent<SpriteRenderer> ();
 			nRender.sprite = ComboNumArray [Mymark];
 			
-			nRender = (SpriteRenderer)NumObj1.GetComponent (typeof(SpriteRenderer));
+			nRender = NumObj1.GetComponent<SpriteRenderer> ();
 			nRender.sprite = ComboNumArray [Rndmark];
 			
 			
@@ -121,13 +121,13 @@ public class Tip : MonoBehaviour
 			// Example: 305 gives Hunder 3, Ten 0, One 5.
 			int Ten = (Score - Hunder * 100) / 10;
 			int One = Score - Hunder * 100 - Ten * 10;
-			SpriteRenderer nRender = (SpriteRenderer)NumObj.GetComponent (typeof(SpriteRenderer));
+			SpriteRenderer nRender = NumObj.GetComponent<SpriteRenderer> ();
 			nRender.sprite = ComboNumArray [Hunder];
 			
-			nRender = (SpriteRenderer)NumObj1.GetComponent (typeof(SpriteRenderer));
+			nRender = NumObj1.GetComponent<SpriteRenderer> ();
 			nRender.sprite = ComboNumArray [Ten];
 			
-			nRender = (SpriteRenderer)NumObj2.GetComponent (typeof(SpriteRenderer));
+			nRender = NumObj2.GetComponent<SpriteRenderer> ();
 			nRender.sprite = ComboNumArray [One];
 
 			iTween.Stop (NumObj);
@@ -161,25 +161,25 @@ public class Tip : MonoBehaviour
 	{
 		if (CorrectNum >= 2 && CorrectNum < 10) {
 			GoodPar.SetActive (true);
-			ParticleSystem par = (ParticleSystem)GoodPar.GetComponent (typeof(ParticleSystem));
+			ParticleSystem par = GoodPar.GetComponent<ParticleSystem> ();
 			par.Emit (1);
 		
 			PlayGameSound (GoodSd, 3f);
 		} else if (CorrectNum >= 10 && CorrectNum < 20) {
 			CoolPar.SetActive (true);
-			ParticleSystem par = (ParticleSystem)CoolPar.GetComponent (typeof(ParticleSystem));
+			ParticleSystem par = CoolPar.GetComponent<ParticleSystem> ();
 			par.Emit (1);
 		
 			PlayGameSound (CoolSd, 3f);
 		} else if (CorrectNum >= 20 && CorrectNum < 50) {
 			PerfectPar.SetActive (true);
-			ParticleSystem par = (ParticleSystem)PerfectPar.GetComponent (typeof(ParticleSystem));
+			ParticleSystem par = PerfectPar.GetComponent<ParticleSystem> ();
 			par.Emit (1);
 		
 			PlayGameSound (PerfectSd, 3f);
 		} else if (CorrectNum >= 50) {
 			AmazingPar.SetActive (true);
-			ParticleSystem par = (ParticleSystem)AmazingPar.GetComponent (typeof(ParticleSystem));
+			ParticleSystem par = AmazingPar.GetComponent<ParticleSystem> ();
 			par.Emit (1);
 			PlayGameSound (AmazingSd, 3f);
 		}

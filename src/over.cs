@@ -34,11 +34,11 @@ public class over : MonoBehaviour
 	{
 		// Turn off the play buttons' colliders so no input reaches the finished round behind the
 		// panel.
-		BoxCollider Bbx = (BoxCollider)ButCap1.GetComponent (typeof(BoxCollider));
+		BoxCollider Bbx = ButCap1.GetComponent<BoxCollider> ();
 		Bbx.enabled = false;
-		Bbx = (BoxCollider)ButCap2.GetComponent (typeof(BoxCollider));
+		Bbx = ButCap2.GetComponent<BoxCollider> ();
 		Bbx.enabled = false;
-		Bbx = (BoxCollider)ButCap3.GetComponent (typeof(BoxCollider));
+		Bbx = ButCap3.GetComponent<BoxCollider> ();
 		Bbx.enabled = false;
 		AdCount++;
 		// Even counts show the full-screen advert and never call SetTrue here: the panel slides in

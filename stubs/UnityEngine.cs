@@ -29,6 +29,8 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
             Engine.Copy((GameObject)original, position, rotation);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+            (T)Instantiate((Object)original, position, rotation);
         public static void Destroy(Object obj, float t = 0) => Engine.Destroy((GameObject)obj, t);
         public static void DestroyObject(Object obj, float t = 0) => Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
@@ -72,6 +74,7 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
+        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
     public class Behaviour : Component
