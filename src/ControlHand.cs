@@ -103,7 +103,7 @@ public class ControlHand : MonoBehaviour
 					PlayGameSound(failac,3f);
                     Quaternion endangle = Quaternion.identity;
                     endangle.eulerAngles = new Vector3(270, 0, 0);
-                    GameObject tp = Instantiate(Particle, new Vector3(0, 2.05f, -9.5f), endangle);
+                    Instantiate(Particle, new Vector3(0, 2.05f, -9.5f), endangle);
                     overscript.SetEnabel();
 
                 }
@@ -192,8 +192,6 @@ public class ControlHand : MonoBehaviour
                 StopMove();
                 bGameOver = true;
 				PlayGameSound(failac,3f);
-                Quaternion endangle = Quaternion.identity;
-                endangle.eulerAngles = new Vector3(270, 0, 0);
                 overscript.SetEnabel();
             }
         }
@@ -253,8 +251,6 @@ public class ControlHand : MonoBehaviour
                 StopMove();
                 bGameOver = true;
 				PlayGameSound(failac,3f);
-                Quaternion endangle = Quaternion.identity;
-                endangle.eulerAngles = new Vector3(270, 0, 0);
                 overscript.SetEnabel();
             }
         }else if(Mathf.Abs(Direction.x)>0.5f)

@@ -9,7 +9,7 @@ public class TimeCon : MonoBehaviour
 	private const float TimeTotal = 30f;
 	private const float FillLen = 9.2f;
 	private float RecTime;
-	private float LeftTime = 30f;
+	private float LeftTime = TimeTotal;
 	private float PerLeft;
 	public GameObject TimeFill;
 	public TextMesh ScoreTxt;

@@ -41,8 +41,7 @@ public class Tip : MonoBehaviour
 	/// </summary>
 	void PlayGameSound (AudioClip ac, float destroytime)
 	{
-		GameObject ClipObj = null;
-		ClipObj = Object.Instantiate (SoundPre);
+		GameObject ClipObj = Object.Instantiate (SoundPre);
 		ClipObj.GetComponent<AudioSource> ().clip = ac;
 		ClipObj.GetComponent<AudioSource> ().Play ();
 		Object.DontDestroyOnLoad (ClipObj);
