@@ -114,14 +114,14 @@ public class ButtonMy : MonoBehaviour
             playbut();
             if (!ControlHand.bGameOver)
             {
-                ControlHand.GloabalCh.DownHand(0);
+                ControlHand.GlobalCh.DownHand(0);
             }
         }else if(gameObject.name=="cap2")
         {
             playbut();
             if (!ControlHand.bGameOver)
             {
-                ControlHand.GloabalCh.DownHand(1);
+                ControlHand.GlobalCh.DownHand(1);
             }
         }
         else if (gameObject.name == "cap3")
@@ -129,7 +129,7 @@ public class ButtonMy : MonoBehaviour
             playbut();
             if (!ControlHand.bGameOver)
             {
-                ControlHand.GloabalCh.DownHand(2);
+                ControlHand.GlobalCh.DownHand(2);
             }
         }
         else if(gameObject.name=="btn_replay")
@@ -160,7 +160,7 @@ public class ButtonMy : MonoBehaviour
             // The high score comes from the local PlayerPrefs key and is 0 when nothing has been
             // saved.
             int HighScore = PlayerPrefs.GetInt("SodaWorkerH", 0);
-            StartGame.GloabAd.CallLeader(HighScore);
+            StartGame.GlobalAd.CallLeader(HighScore);
         }else if(gameObject.name == "m_btn_start_up")
         {
             playbut();
@@ -173,20 +173,20 @@ public class ButtonMy : MonoBehaviour
         }else if(gameObject.name == "m_btn_exit_up")
         {
             playbut();
-            StartGame.GloabAd.ExitApp();
+            StartGame.GlobalAd.ExitApp();
         }else if(gameObject.name== "m_btn_moreGames_up")
         {
             playbut();
-            StartGame.GloabAd.MoreGame();
+            StartGame.GlobalAd.MoreGame();
         }else if (gameObject.name == "m_btn_share_up")
         {
             playbut();
-            StartGame.GloabAd.ShareApp("Hey! Join me in this 'Soda Worker' game, Play it now. It 's lots of fun!");
+            StartGame.GlobalAd.ShareApp("Hey! Join me in this 'Soda Worker' game, Play it now. It 's lots of fun!");
         }else if(gameObject.name == "m_btn_highScore_up")
         {
             playbut();
             int HighScore = PlayerPrefs.GetInt("SodaWorkerH", 0);
-            StartGame.GloabAd.CallLeader(HighScore);
+            StartGame.GlobalAd.CallLeader(HighScore);
         }
     }
 

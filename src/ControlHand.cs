@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ControlHand : MonoBehaviour
 {
-    public static ControlHand GloabalCh = null;
+    public static ControlHand GlobalCh = null;
     private float RiseDis;
     private float MovexDis;
     public GameObject WhiteCap;
@@ -40,7 +40,7 @@ public class ControlHand : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        GloabalCh = this;
+        GlobalCh = this;
         // This uses the initial 9.59 before HPosy is lowered: (9.59 - 7.25 - 1.1) / 30 ≈ 0.0413,
         // so 30 drops raise the top from 8.35 back to 9.59.
         RiseDis = (HPosy - LPosy - 1.1f) / 30;
@@ -85,10 +85,10 @@ public class ControlHand : MonoBehaviour
         {
             if (transform.position.y <= LPosy)
             {
-                ManBottle.GloabalMb.bt.DownCap();
+                ManBottle.GlobalMb.bt.DownCap();
                 // Bottle types 0 and 1 take a cap; dropping on any other type ends the round at
                 // once.
-                if (ManBottle.GloabalMb.bt.bottletype < 2)//correct
+                if (ManBottle.GlobalMb.bt.bottletype < 2)//correct
                 {
 					PlayGameSound(downac,1.5f);
                     Direction = new Vector2(Direction.x, 1.0f);
@@ -116,7 +116,7 @@ public class ControlHand : MonoBehaviour
                 // At the top the hand stops and the conveyor advances; ManBottle restarts the
                 // sweep when the step ends.
                 StopMove();
-                ManBottle.GloabalMb.DoMove();
+                ManBottle.GlobalMb.DoMove();
 				PlayGameSound(moveleftac,1.5f);
             }
         }
@@ -135,7 +135,7 @@ public class ControlHand : MonoBehaviour
 
     private void CreateBootleCap()
     {
-        CollBottle = ManBottle.GloabalMb.bt.gameObject;
+        CollBottle = ManBottle.GlobalMb.bt.gameObject;
         if (DownCapType >= 0 && DownCapType < 2)
         {
             bool bMatch = false;
@@ -162,7 +162,7 @@ public class ControlHand : MonoBehaviour
                 tempcap.transform.parent = CollBottle.transform;
             }
 
-            Bottle bot = ManBottle.GloabalMb.bt;
+            Bottle bot = ManBottle.GlobalMb.bt;
             bool bright = false;
             // A point and 1.4 s need both the matching type and the straight placement; anything
             // else resets the streak and ends the round.
@@ -230,22 +230,22 @@ public class ControlHand : MonoBehaviour
         // point, and the conveyor steps straight away.
         if (type == 2)//click white button
         {
-            if (ManBottle.GloabalMb.bt.bottletype >= 2)//corret
+            if (ManBottle.GlobalMb.bt.bottletype >= 2)//corret
             {
                 GameObject tempc = Instantiate(RightTip, new Vector3(-0.1f, 3.5f, WhiteCap.transform.position.z), Quaternion.identity);
-                tempc.transform.parent = ManBottle.GloabalMb.bt.gameObject.transform;
+                tempc.transform.parent = ManBottle.GlobalMb.bt.gameObject.transform;
                 TimeCon.TimeCh.AddTime(0.3f);
                 TimeCon.TimeCh.AddScore(1);
                 CorrectNum++;
                 TipScript.DealCorrect(CorrectNum);
                 StopMove();
-                ManBottle.GloabalMb.DoMove();
+                ManBottle.GlobalMb.DoMove();
 				PlayGameSound(moveleftac,1.5f);
             }
             else//wrong
             {
                 GameObject tempc = Instantiate(ErrorTip, new Vector3(-0.1f, 3.5f, WhiteCap.transform.position.z), Quaternion.identity);
-                tempc.transform.parent = ManBottle.GloabalMb.bt.gameObject.transform;
+                tempc.transform.parent = ManBottle.GlobalMb.bt.gameObject.transform;
                 CorrectNum = 0;
                 TipScript.DealCorrect(CorrectNum);
                 StopMove();

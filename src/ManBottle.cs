@@ -10,7 +10,7 @@ public class ManBottle : MonoBehaviour
     public GameObject[] CapArray;
     private float CountTime;
     public ControlHand ch;
-    public static ManBottle GloabalMb;
+    public static ManBottle GlobalMb;
     private float Speed;
     private float OldPosx;
 
@@ -29,7 +29,7 @@ public class ManBottle : MonoBehaviour
     {
         CountTime = Time.fixedTime;
         InitCap();
-        GloabalMb = this;
+        GlobalMb = this;
 	}
 
     private void InitCap()
@@ -139,7 +139,7 @@ public class ManBottle : MonoBehaviour
                 }
                 bt = CapList[CurrentBottle].GetComponent<Bottle>();
                 CountTime = Time.fixedTime;
-                ControlHand.GloabalCh.StartMove();
+                ControlHand.GlobalCh.StartMove();
             }
         }
 	}

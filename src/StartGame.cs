@@ -17,7 +17,7 @@ public class StartGame : MonoBehaviour
 	/// Shared across scenes; set only when this component creates the advert object, so the first
 	/// menu load must be the one that creates it.
 	/// </summary>
-	public static PlayMy GloabAd;
+	public static PlayMy GlobalAd;
 
 	void Awake()
 	{
@@ -28,18 +28,18 @@ public class StartGame : MonoBehaviour
 		if (GloaAd == null) {
 			GloaAd = Object.Instantiate (GoogleAd);
 			GloaAd.transform.name = "GoogleAd";
-			GloabAd = GloaAd.GetComponent<PlayMy> ();
-			GloabAd.PlayAd (2);
+			GlobalAd = GloaAd.GetComponent<PlayMy> ();
+			GlobalAd.PlayAd (2);
 		} else {
-			// An existing object means an earlier load already filled GloabAd, so it is reused
+			// An existing object means an earlier load already filled GlobalAd, so it is reused
 			// here.
-			GloabAd.PlayAd (2);
+			GlobalAd.PlayAd (2);
 		}
 	}
 
 	void OnDestroy ()
 	{
-		GloabAd.CloseAd ();
+		GlobalAd.CloseAd ();
 	}
 
 

@@ -79,8 +79,8 @@ public class TimeCon : MonoBehaviour
 			// then on.
 			ControlHand.bGameOver = true;
 
-			ControlHand.GloabalCh.overscript.SetEnabel ();
-			ControlHand.GloabalCh.PlayGameSound (ControlHand.GloabalCh.failac, 3f);
+			ControlHand.GlobalCh.overscript.SetEnabel ();
+			ControlHand.GlobalCh.PlayGameSound (ControlHand.GlobalCh.failac, 3f);
 		}
 
 	}

@@ -27,7 +27,7 @@ public class over : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		StartGame.GloabAd.CloseAd ();
+		StartGame.GlobalAd.CloseAd ();
 	}
 
 	public void SetEnabel ()
@@ -45,7 +45,7 @@ public class over : MonoBehaviour
 		// when the plugin reports the advert closed (PlayMy.FullAdClose). Odd counts show the
 		// banner and panel after 2s.
 		if (AdCount % 2 == 0) {
-			StartGame.GloabAd.CallFullAd ();
+			StartGame.GlobalAd.CallFullAd ();
 		} else {
 			Invoke ("SetTrue", 2f);
 		}
@@ -55,7 +55,7 @@ public class over : MonoBehaviour
 
 	public void SetTrue ()
 	{
-		StartGame.GloabAd.PlayAd (2);
+		StartGame.GlobalAd.PlayAd (2);
 		bEnabelMove = true;
 		ScoreObj.SetActive (false);
 		int MyScore = TimeCon.TimeCh.GetScore ();

@@ -50,10 +50,10 @@ static class Game
         int type = UnderHand.bottletype;
         button ??= type == 0 ? "cap1" : type == 1 ? "cap2" : "cap3";
         if (button != "cap3")
-            Until(() => Math.Abs(ControlHand.GloabalCh.transform.position.x) < 0.1f);
+            Until(() => Math.Abs(ControlHand.GlobalCh.transform.position.x) < 0.1f);
         Tap(button);
         Frames(1);
-        Until(() => Math.Abs(ControlHand.GloabalCh.Direction.x) > 0.5f || ControlHand.bGameOver);
+        Until(() => Math.Abs(ControlHand.GlobalCh.Direction.x) > 0.5f || ControlHand.bGameOver);
     }
 
     /// <summary>Good turns until the bottle under the hand is of a type 2 or 3 (or, with false, 0 or 1).</summary>

@@ -47,7 +47,7 @@ public class PlayTests
         Assert.Equal(0f, cap.transform.rotation.eulerAngles.z);
         Assert.Contains(parts, g => g.name == "right(Clone)");
         Assert.True(parts.Single(g => g.name == "smoke").activeSelf);
-        Game.Until(() => Math.Abs(ControlHand.GloabalCh.Direction.x) > 0.5f);
+        Game.Until(() => Math.Abs(ControlHand.GlobalCh.Direction.x) > 0.5f);
         float x = hand.position.x;
         Game.Frames(1);
         Assert.Equal((1.4f + 1.4f / 30) / 60, Math.Abs(hand.position.x - x), 0.0001f);
@@ -89,13 +89,13 @@ public class PlayTests
         Game.TurnsUntilPass();
         var bottle = Game.UnderHand;
         int score = TimeCon.TimeCh.GetScore();
-        float conveyor = ManBottle.GloabalMb.transform.position.x;
+        float conveyor = ManBottle.GlobalMb.transform.position.x;
         Game.Tap("cap3");
         Game.Frames(1);
-        Assert.Equal(conveyor - 20f / 60, ManBottle.GloabalMb.transform.position.x, 0.001f);
+        Assert.Equal(conveyor - 20f / 60, ManBottle.GlobalMb.transform.position.x, 0.001f);
         Assert.Equal(score + 1, TimeCon.TimeCh.GetScore());
         Assert.Contains(Game.Parts(bottle), c => c.name == "right(Clone)");
-        Game.Until(() => Math.Abs(ControlHand.GloabalCh.Direction.x) > 0.5f);
+        Game.Until(() => Math.Abs(ControlHand.GlobalCh.Direction.x) > 0.5f);
         Game.TurnsUntilPass(false);
         bottle = Game.UnderHand;
         Game.Turn("cap3");
@@ -222,7 +222,7 @@ public class PlayTests
     public void ConveyorJudgesTheBottleUnderTheHandOnEveryTurn()
     {
         Game.StartRound();
-        var conveyor = ManBottle.GloabalMb;
+        var conveyor = ManBottle.GlobalMb;
         for (int turn = 1; turn <= 50; turn++)
         {
             var under = Game.UnderHand;
