@@ -88,13 +88,13 @@ public class PlayMy : MonoBehaviour
             {
                 if (success)
                 {
-                    SubmitKill(HighScore);
+                    SubmitHighScore(HighScore);
                 }
             });
         }
         else
         {
-            SubmitKill(HighScore);
+            SubmitHighScore(HighScore);
         }
     }
 
@@ -106,7 +106,7 @@ public class PlayMy : MonoBehaviour
     /// <summary>
     /// The board opens only after the report succeeds.
     /// </summary>
-    private void SubmitKill(int count)
+    private void SubmitHighScore(int count)
     {
         Social.ReportScore(count, "YOUR_HIGHSCORE_LEADERBOARD_ID", (bool success) =>
         {
@@ -117,9 +117,9 @@ public class PlayMy : MonoBehaviour
         });
     }
 
-    private void SubmitFloot(int count)
+    private void SubmitScoreAndShow(int count)
     {
-        // Unlike SubmitKill, this opens the board whether or not the report succeeded.
+        // Unlike SubmitHighScore, this opens the board whether or not the report succeeded.
         Social.ReportScore(count, "YOUR_SCORE_LEADERBOARD_ID", (bool success) =>
         {
             DisplayLeader();
