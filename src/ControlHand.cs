@@ -92,7 +92,7 @@ public class ControlHand : MonoBehaviour
                 {
 					PlayGameSound(downac,1.5f);
                     Direction = new Vector2(Direction.x, 1.0f);
-                    CreateBootleCap();
+                    CreateBottleCap();
                 }
                 else//wrong
                 {
@@ -133,7 +133,7 @@ public class ControlHand : MonoBehaviour
 		DestroyObject(objtemp,destroytime);
 	}
 
-    private void CreateBootleCap()
+    private void CreateBottleCap()
     {
         CollBottle = ManBottle.GlobalMb.bt.gameObject;
         if (DownCapType >= 0 && DownCapType < 2)
@@ -149,16 +149,16 @@ public class ControlHand : MonoBehaviour
             }
             else if (transform.position.x < 0.0f)
             {
-                Quaternion rotatejj = Quaternion.identity;
-                rotatejj.eulerAngles = new Vector3(0, 0, 15.0f);
-                GameObject tempcap = Instantiate(BottleCap[DownCapType], new Vector3(-0.1f, 2.05f, WhiteCap.transform.position.z), rotatejj);
+                Quaternion tilt = Quaternion.identity;
+                tilt.eulerAngles = new Vector3(0, 0, 15.0f);
+                GameObject tempcap = Instantiate(BottleCap[DownCapType], new Vector3(-0.1f, 2.05f, WhiteCap.transform.position.z), tilt);
                 tempcap.transform.parent = CollBottle.transform;
             }
             else
             {
-                Quaternion rotatej = Quaternion.identity;
-                rotatej.eulerAngles = new Vector3(0, 0, -15.0f);
-                GameObject tempcap = Instantiate(BottleCap[DownCapType], new Vector3(0.1f, 2.05f, WhiteCap.transform.position.z), rotatej);
+                Quaternion tilt = Quaternion.identity;
+                tilt.eulerAngles = new Vector3(0, 0, -15.0f);
+                GameObject tempcap = Instantiate(BottleCap[DownCapType], new Vector3(0.1f, 2.05f, WhiteCap.transform.position.z), tilt);
                 tempcap.transform.parent = CollBottle.transform;
             }
 

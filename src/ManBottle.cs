@@ -86,11 +86,11 @@ public class ManBottle : MonoBehaviour
             if (CapList[0].transform.position.x <= -CapDis * 2.5f)
             {
                 GameObject tc = CapList[CapList.Count - 1];
-                int returnt = Random.Range(0, 3);
+                int pick = Random.Range(0, 3);
                 // Two in three new bottles use CapArray index 0 or 1; the rest use index 2 or 3.
-                if (returnt < 2)
+                if (pick < 2)
                 {
-                    GameObject tp = Instantiate<GameObject>(CapArray[returnt]);
+                    GameObject tp = Instantiate<GameObject>(CapArray[pick]);
                     tp.transform.position = new Vector3(CapDis + tc.transform.position.x, tp.transform.position.y, tp.transform.position.z);
                     tp.transform.SetParent(gameObject.transform, true);
                     CapList.Add(tp);

@@ -85,15 +85,15 @@ public class Tip : MonoBehaviour
 			NumObj2.SetActive (false);
 		
 			//get the number
-			int Mymark = Score / 10;
+			int Ten = Score / 10;
 			// Example: 47 gives tens 4 on NumObj and ones 7 on NumObj1.
-			int Rndmark = Score % 10;
+			int One = Score % 10;
 			
 			SpriteRenderer nRender = NumObj.GetComponent<SpriteRenderer> ();
-			nRender.sprite = ComboNumArray [Mymark];
+			nRender.sprite = ComboNumArray [Ten];
 			
 			nRender = NumObj1.GetComponent<SpriteRenderer> ();
-			nRender.sprite = ComboNumArray [Rndmark];
+			nRender.sprite = ComboNumArray [One];
 			
 			
 			iTween.Stop (NumObj);
