@@ -23,12 +23,12 @@ public class StartGame : MonoBehaviour
 	{
 		// The advert object survives scene reloads under this name, so look it up first to avoid
 		// making a second copy.
-		GameObject GloaAd = GameObject.Find ("GoogleAd");
+		GameObject AdObj = GameObject.Find ("GoogleAd");
 
-		if (GloaAd == null) {
-			GloaAd = Object.Instantiate (GoogleAd);
-			GloaAd.transform.name = "GoogleAd";
-			GlobalAd = GloaAd.GetComponent<PlayMy> ();
+		if (AdObj == null) {
+			AdObj = Object.Instantiate (GoogleAd);
+			AdObj.transform.name = "GoogleAd";
+			GlobalAd = AdObj.GetComponent<PlayMy> ();
 			GlobalAd.PlayAd (2);
 		} else {
 			// An existing object means an earlier load already filled GlobalAd, so it is reused
