@@ -25,12 +25,9 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         internal Object Clone() => (Object)MemberwiseClone();
 
-        public static Object Instantiate(Object original) => Engine.Copy((GameObject)original, null, null);
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
-            Engine.Copy((GameObject)original, position, rotation);
+        public static T Instantiate<T>(T original) where T : Object => (T)(Object)Engine.Copy(original as GameObject, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            (T)Instantiate((Object)original, position, rotation);
+            (T)(Object)Engine.Copy(original as GameObject, position, rotation);
         public static void Destroy(Object obj, float t = 0) => Engine.Destroy((GameObject)obj, t);
         public static void DestroyObject(Object obj, float t = 0) => Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
@@ -73,7 +70,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
