@@ -25,9 +25,9 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         internal Object Clone() => (Object)MemberwiseClone();
 
-        public static T Instantiate<T>(T original) where T : Object => (T)(Object)Engine.Copy(original as GameObject, null, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)(Object)Engine.Copy((GameObject)(Object)original, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            (T)(Object)Engine.Copy(original as GameObject, position, rotation);
+            (T)(Object)Engine.Copy((GameObject)(Object)original, position, rotation);
         public static void Destroy(Object obj, float t = 0) => Engine.Destroy((GameObject)obj, t);
         public static void DestroyObject(Object obj, float t = 0) => Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
